@@ -28,7 +28,6 @@ public class CameraSwitch : MonoBehaviour
         {
             if (!inside)
             {
-                // If CheckWhichCarIsEnabled returns null, this line throws on the first tap.
                 InsideCamera.enabled = false;
                 Debug.Log("enter");
                 inside = true;
@@ -41,11 +40,14 @@ public class CameraSwitch : MonoBehaviour
         }
      }
      /// <summary>
-     /// This always returns null; the cars array is collected and never read.
+     /// Returns the camera inside the car whose CarController is enabled, or null when none is.
      /// </summary>
      public Camera CheckWhichCarIsEnabled()
      {
         CarController[] cars = FindObjectsOfType(typeof(CarController)) as CarController[];
+        foreach (CarController car in cars)
+            if (car.enabled)
+                return car.GetComponentInChildren<Camera>();
          return null;
     }
 }

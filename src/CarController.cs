@@ -247,8 +247,7 @@ public class CarController : MonoBehaviour
                 {
                     if (Input.GetMouseButton(0))
                     {
-                        // Here the horn needs EngineStart false, while the touch path checks
-                        // StartTheCar instead.
+                        // The ignition tap clears EngineStart, which the mouse path's horn checks.
                         if (hit.collider.gameObject == hornButton && !EngineStart)
                         {
                             audio.PlayOneShot(hornSound);
@@ -262,6 +261,10 @@ public class CarController : MonoBehaviour
                     }
                     if (Input.GetMouseButtonDown(0))
                     {
+                        if (hit.collider.gameObject == StartTheCarText)
+                        {
+                            StartEngine();
+                        }
                         if (hit.collider.gameObject.name == "Break") //applying brakes when brake rotator touch down
                         {
                             apply_brakes = true;
@@ -331,6 +334,10 @@ public class CarController : MonoBehaviour
                     {
                         if (t.phase == TouchPhase.Began)
                         {
+                            if (hit.collider.gameObject == StartTheCarText)
+                            {
+                                StartEngine();
+                            }
                             if (hit.collider.gameObject == hornButton && StartTheCar)
                             {
                                 audio.PlayOneShot(hornSound);
@@ -507,6 +514,18 @@ public class CarController : MonoBehaviour
         }
     }
 
+
+    /// <summary>
+    /// The ignition: sounds Carignition, sets the flags that the horn checks on both input paths and
+    /// hides the ignition button.
+    /// </summary>
+    void StartEngine()
+    {
+        audio.PlayOneShot(Carignition);
+        StartTheCar = true;
+        EngineStart = false;
+        StartTheCarText.SetActive(false);
+    }
 
     public void stopAllSounds()
     {

@@ -394,9 +394,7 @@ public SteamRoller steamRoller;
 		}
 			if(targetCounter==Targets.Length)
 			{
-			// Points at dumper.DumperParking, so the dumper settings must be filled in on the
-			// steam roller too.
-			steamRoller.Arrow.transform.LookAt(dumper.DumperParking.transform);
+			steamRoller.Arrow.transform.LookAt(steamRoller.SteamRollerParking.transform);
 			}
 			else
 			{

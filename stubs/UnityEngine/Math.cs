@@ -13,7 +13,6 @@ namespace UnityEngine
         public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 up => new Vector3(0, 1, 0);
         public static Vector3 forward => new Vector3(0, 0, 1);
-        public static Vector3 right => new Vector3(1, 0, 0);
 
         public float this[int index] => index == 0 ? x : index == 1 ? y : z;
         public float magnitude => MathF.Sqrt(x * x + y * y + z * z);
@@ -152,6 +151,5 @@ namespace UnityEngine
         public Collider collider;
         public Vector3 point;
         public float distance;
-        public Transform transform => collider.transform;
     }
 }

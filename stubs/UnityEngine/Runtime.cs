@@ -57,7 +57,7 @@ namespace UnityEngine
         }
     }
 
-    public enum ScreenOrientation { Portrait = 1, LandscapeLeft = 3 }
+    public enum ScreenOrientation { LandscapeLeft = 3 }
 
     public static class Screen
     {

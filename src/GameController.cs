@@ -16,6 +16,7 @@ public class GameController : MonoBehaviour
     Timer timer;
     ConfirmationExitDialog exitDialog;
     ConfirmationRestartDialog restartDialog;
+    Utils utils = new Utils();
     RaycastHit hit;
 
     void Start()
@@ -36,7 +37,7 @@ public class GameController : MonoBehaviour
 
     void Update()
     {
-        if (new Utils().isBackKeyPressed() && !isPaused)
+        if (utils.isBackKeyPressed() && !isPaused)
         {
             Pause(true);
             exitDialog.Show();

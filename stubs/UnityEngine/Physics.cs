@@ -43,15 +43,16 @@ namespace UnityEngine
         /// <summary>The distance at which a ray enters the box; a ray that starts inside does not.</summary>
         internal bool Enter(Vector3 origin, Vector3 direction, out float distance)
         {
+            Vector3 min = Min, max = Max;
             float near = float.NegativeInfinity, far = float.PositiveInfinity;
             for (int i = 0; i < 3; i++)
             {
                 if (Math.Abs(direction[i]) < 1e-7f)
                 {
-                    if (origin[i] < Min[i] || origin[i] > Max[i]) near = float.NaN;
+                    if (origin[i] < min[i] || origin[i] > max[i]) near = float.NaN;
                     continue;
                 }
-                float a = (Min[i] - origin[i]) / direction[i], b = (Max[i] - origin[i]) / direction[i];
+                float a = (min[i] - origin[i]) / direction[i], b = (max[i] - origin[i]) / direction[i];
                 near = Math.Max(near, Math.Min(a, b));
                 far = Math.Min(far, Math.Max(a, b));
             }
@@ -61,8 +62,9 @@ namespace UnityEngine
 
         internal bool Overlaps(BoxCollider other)
         {
+            Vector3 min = Min, max = Max, otherMin = other.Min, otherMax = other.Max;
             for (int i = 0; i < 3; i++)
-                if (Max[i] < other.Min[i] || other.Max[i] < Min[i]) return false;
+                if (max[i] < otherMin[i] || otherMax[i] < min[i]) return false;
             return true;
         }
     }
@@ -147,10 +149,11 @@ namespace UnityEngine
         static void Triggers()
         {
             List<BoxCollider> boxes = Host.Components().OfType<BoxCollider>().Where(b => b.enabled).ToList();
+            Dictionary<BoxCollider, Rigidbody> bodyOf = boxes.ToDictionary(b => b, b => b.attachedRigidbody);
             var now = new HashSet<(BoxCollider body, BoxCollider trigger)>();
-            foreach (BoxCollider body in boxes.Where(b => b.attachedRigidbody != null))
+            foreach (BoxCollider body in boxes.Where(b => bodyOf[b] != null))
                 foreach (BoxCollider trigger in boxes)
-                    if (trigger.isTrigger && trigger.attachedRigidbody != body.attachedRigidbody && body.Overlaps(trigger)) now.Add((body, trigger));
+                    if (trigger.isTrigger && bodyOf[trigger] != bodyOf[body] && body.Overlaps(trigger)) now.Add((body, trigger));
             foreach (var pair in now) Send(pair, touching.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter");
             foreach (var pair in touching.Where(p => !now.Contains(p)).ToList()) Send(pair, "OnTriggerExit");
             touching = now;

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Toggles the inside camera when this object is tapped, but only while the game is neither over
-/// nor paused.
+/// Toggles the inside camera when this object is tapped, but only while a car is driven and the game
+/// is neither over nor paused.
 /// </summary>
 public class CameraSwitch : MonoBehaviour
 {
@@ -24,7 +24,7 @@ public class CameraSwitch : MonoBehaviour
         // overwritten.
         InsideCamera = CheckWhichCarIsEnabled();
         Ray ray1 = hcamera.ScreenPointToRay(Input.mousePosition);
-        if (Input.GetMouseButtonDown(0) && Physics.Raycast(ray1, out hit) && hit.collider.gameObject == gameObject.transform.gameObject && !GameController.isGameover && !GameController.isPaused)
+        if (Input.GetMouseButtonDown(0) && InsideCamera != null && Physics.Raycast(ray1, out hit) && hit.collider.gameObject == gameObject.transform.gameObject && !GameController.isGameover && !GameController.isPaused)
         {
             if (!inside)
             {

@@ -288,24 +288,16 @@ public class CarController : MonoBehaviour
                             isForwardGear = !isForwardGear; //change the gear state as walt
 						}
                     }
-					//assign neutral value when gas or brake button touch up
-                    if (Input.GetMouseButtonUp(0))//if mouse button or touch pad touch up 
-                    {
-						// Release only counts if the pointer is still over a pedal; letting go
-						// elsewhere keeps the last pedal state.
-						if(Physics.Raycast(ray,out hit))
-						{
-							if(hit.collider.gameObject.name == "Gas" || hit.collider.gameObject.name == "Break")
-							{
-								power = 0.0f;
-								brake = 0.0f;
-                                apply_brakes = false;
-                                apply_gas = false;
-							}				
-						}
-                        
-                    }                  
                 }
+				//assign neutral value when gas or brake button touch up
+                if (Input.GetMouseButtonUp(0))//if mouse button or touch pad touch up 
+                {
+					// A release anywhere lets go of both pedals, even off the pedal it began on.
+					power = 0.0f;
+					brake = 0.0f;
+                    apply_brakes = false;
+                    apply_gas = false;
+                }                  
                 if(touchDown){
                     // Pitch rises 0.01 per frame up to about 1.41 while the gas is held, and falls
                     // 0.02 per frame toward 1 when released.
@@ -465,8 +457,8 @@ public class CarController : MonoBehaviour
                 GetCollider(1).brakeTorque = brake;
                 GetCollider(2).brakeTorque = brake;
                 GetCollider(3).brakeTorque = brake;
-                // Only the rear pair has motor torque cleared here; the front pair keeps whatever
-                // torque it last had.
+                GetCollider(0).motorTorque = 0.0f;
+                GetCollider(1).motorTorque = 0.0f;
                 GetCollider(2).motorTorque = 0.0f;
                 GetCollider(3).motorTorque = 0.0f;
             }
@@ -476,13 +468,12 @@ public class CarController : MonoBehaviour
                 GetCollider(1).brakeTorque = 0.0f;
                 GetCollider(2).brakeTorque = 0.0f;
                 GetCollider(3).brakeTorque = 0.0f;
-                GetCollider(0).motorTorque = power;//to move forward or backward we adding motorTorque
-                GetCollider(1).motorTorque = power;
-                GetCollider(2).motorTorque = power;
+                GetCollider(0).motorTorque = 0.0f;
+                GetCollider(1).motorTorque = 0.0f;
+                GetCollider(2).motorTorque = power;//to move forward or backward we adding motorTorque
                 GetCollider(3).motorTorque = power;
 
-                // Its torque was already set for all four wheels just above, so this block repeats
-                // it.
+                // The rear pair drives; four-wheel drive powers the front pair too.
                 if (isFourWheelDrive)
                 {
                     GetCollider(0).motorTorque = power;

@@ -34,6 +34,8 @@ public class Shake : MonoBehaviour {
 			
 			shake = 0f;
 			Invoke("smoothfollow",1f);
+			// The handover is scheduled once; the Invoke still runs with this script disabled.
+			enabled = false;
 			
 		}
 		

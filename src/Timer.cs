@@ -78,8 +78,9 @@ public class Timer : MonoBehaviour {
 		}
 	}
 	public void Decrement(float t){
+		// Like Increment, this resets only when elapsed time would go negative.
 		start-=t;
-		if(start<0){
+		if(start>Time.timeSinceLevelLoad){
 			reset();
 		}
 	}

@@ -68,16 +68,16 @@ public class wheels : MonoBehaviour {
 					rightmove=false;
 				}
 			}
-				
-			// A release over any collider stops steering; gas stays on until Brake is pressed.
-			if(Input.GetMouseButtonUp(0))
-				
-			{
-				rightmove=false;
-				leftmove=false;
-			}
-			
 		}
+				
+		// A release anywhere stops steering; gas stays on until Brake is pressed.
+		if(Input.GetMouseButtonUp(0))
+			
+		{
+			rightmove=false;
+			leftmove=false;
+		}
+			
 		if (gas) {
 			print("motor torque is calling ");
 			GetCollider(0).motorTorque=10;
@@ -111,20 +111,19 @@ public class wheels : MonoBehaviour {
 			// Only wheels 2 and 3 steer, while all four get torque.
 			GetCollider(2).steerAngle=-6;
 			GetCollider(3).steerAngle=-6;
-			// Rotate adds to the current angle, so the disks keep turning 6 degrees every frame
-			// while steering is held.
-			fdisk[0].Rotate(0,GetCollider(2).steerAngle,0);
-			fdisk[1].Rotate(0,GetCollider(3).steerAngle,0);
+			// The front disks are set to the steer angle, so they hold it and return to centre.
+			fdisk[0].localRotation = Quaternion.Euler(0,GetCollider(2).steerAngle,0);
+			fdisk[1].localRotation = Quaternion.Euler(0,GetCollider(3).steerAngle,0);
 		} else if (rightmove) {
 			GetCollider(2).steerAngle=6;
 			GetCollider(3).steerAngle=6;
-			fdisk[0].Rotate(0,GetCollider(2).steerAngle,0);
-			fdisk[1].Rotate(0,GetCollider(3).steerAngle,0);
+			fdisk[0].localRotation = Quaternion.Euler(0,GetCollider(2).steerAngle,0);
+			fdisk[1].localRotation = Quaternion.Euler(0,GetCollider(3).steerAngle,0);
 		} else {
 			GetCollider(2).steerAngle=0;
 			GetCollider(3).steerAngle=0;
-			fdisk[0].Rotate(0,GetCollider(2).steerAngle,0);
-			fdisk[1].Rotate(0,GetCollider(3).steerAngle,0);
+			fdisk[0].localRotation = Quaternion.Euler(0,GetCollider(2).steerAngle,0);
+			fdisk[1].localRotation = Quaternion.Euler(0,GetCollider(3).steerAngle,0);
 		}
 
 	}

@@ -7,18 +7,24 @@ public class LevelTests : SceneTest
     static WheelCollider Wheel(GameObject vehicle, int index) => vehicle.GetComponent<CarController>().wheels[index].GetComponent<WheelCollider>();
 
     [Theory]
-    [InlineData(RuntimePlatform.WindowsEditor, false)]
-    [InlineData(RuntimePlatform.Android, true)]
-    public void GasGearAndBreakDriveTheWheels(RuntimePlatform platform, bool touch)
+    [InlineData(RuntimePlatform.WindowsEditor, false, 0)]
+    [InlineData(RuntimePlatform.Android, true, 1)]
+    public void GasGearAndBreakDriveTheWheels(RuntimePlatform platform, bool touch, int fourWheelDrive)
     {
         Application.platform = platform;
+        PlayerPrefs.SetInt("fourwheeldrive", fourWheelDrive);
         Level level = new Level(2);
         GameObject truck = level.Vehicle("Truck", Vector3.zero);
         Host.Step(Frame);
 
         Press(level.uiCamera, GameObject.Find("Gas"), touch);
-        Assert.All(new[] { 0, 1, 2, 3 }, i => Assert.Equal(0.6f * 1500, Wheel(truck, i).motorTorque));
+        Assert.All(new[] { 0, 1 }, i => Assert.Equal(fourWheelDrive * 0.6f * 1500, Wheel(truck, i).motorTorque));
+        Assert.All(new[] { 2, 3 }, i => Assert.Equal(0.6f * 1500, Wheel(truck, i).motorTorque));
+        // Letting go off the pedal stops the gas too.
+        Input.mousePosition = new Vector3(400, 400, 0);
         Release();
+        Host.Step(Frame);
+        Assert.Equal(0, Wheel(truck, 2).motorTorque);
         Tap(level.uiCamera, GameObject.Find("Gearlevel"), touch);
         Assert.Contains("GearDownAnimation", GameObject.Find("Gearlevel").animation.played);
         Press(level.uiCamera, GameObject.Find("Gas"), touch);
@@ -26,6 +32,7 @@ public class LevelTests : SceneTest
         Release();
         Press(level.uiCamera, GameObject.Find("Break"), touch);
         Assert.All(new[] { 0, 1, 2, 3 }, i => Assert.Equal(1000 * 18.5f, Wheel(truck, i).brakeTorque));
+        Assert.All(new[] { 0, 1, 2, 3 }, i => Assert.Equal(0, Wheel(truck, i).motorTorque));
     }
 
     [Fact]
@@ -66,7 +73,10 @@ public class LevelTests : SceneTest
         TextMesh display = GameObject.Find("TimerDisplay").GetComponent<TextMesh>();
         Host.Step(Frame);
         Assert.Equal("120", display.text);
-        Host.Run(119.8f);
+        GameObject.Find("UiCamera").GetComponent<Timer>().Decrement(10);
+        Host.Step(Frame);
+        Assert.Equal("110", display.text);
+        Host.Run(109.8f);
         Assert.Equal("1", display.text);
         Assert.DoesNotContain("Time Up", Host.drawn);
         Host.Run(0.3f);
@@ -200,6 +210,9 @@ public class LevelTests : SceneTest
         Tap(level.uiCamera, button);
         Assert.False(inside[1].enabled);
         Assert.True(inside[0].enabled);
+        Tap(level.uiCamera, button);
+        Assert.True(inside[1].enabled);
+        inside[1].transform.parent.GetComponent<CarController>().enabled = false;
         Tap(level.uiCamera, button);
         Assert.True(inside[1].enabled);
     }

@@ -311,8 +311,9 @@ public class StageTests : SceneTest
         Assert.True(level.truck.GetComponent<Rotation>().enabled);
         Assert.Equal(scene > 6, shake.loader.activeSelf);
         shake.loader.SetActive(false);
-        Host.Run(0.1f);
-        Assert.False(shake.loader.activeSelf);
+        shake.loader.GetComponent<Rotation>().enabled = false;
+        Host.Run(1.1f);
+        Assert.False(shake.loader.activeSelf || shake.loader.GetComponent<Rotation>().enabled);
     }
 
     [Fact]
@@ -373,7 +374,7 @@ public class StageTests : SceneTest
             script.whels[i].SetParent(car.transform);
         }
         script.tyres = script.whels;
-        script.fdisk = new[] { script.whels[2], script.whels[3] };
+        script.fdisk = new[] { new GameObject("Disk 2").transform, new GameObject("Disk 3").transform };
         Func<int, WheelCollider> wheel = i => script.whels[i].GetComponent<WheelCollider>();
 
         Tap(level.uiCamera, level.Button("Race", 100, 300, 4));
@@ -385,7 +386,13 @@ public class StageTests : SceneTest
         Assert.Equal(0, wheel(2).steerAngle);
         Press(level.uiCamera, level.Button("leftsteering", 400, 300, 4));
         Assert.Equal(-6, wheel(3).steerAngle);
+        Host.Step(Frame);
+        Assert.Equal(Quaternion.Euler(0, -6, 0), script.fdisk[1].localRotation);
+        // Letting go off the button centres the wheels and disks.
+        Input.mousePosition = new Vector3(400, 400, 0);
         Release();
+        Assert.Equal(0, wheel(3).steerAngle);
+        Assert.Equal(Quaternion.identity, script.fdisk[1].localRotation);
         Tap(level.uiCamera, level.Button("Brake", 200, 300, 4));
         Assert.All(new[] { 0, 1, 2, 3 }, i => Assert.Equal(50, wheel(i).brakeTorque));
         Assert.Equal(0, wheel(0).motorTorque);

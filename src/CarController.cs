@@ -52,7 +52,7 @@ public class CarController : MonoBehaviour
     bool isMouseUp;
 
 
-    int platform;
+    RuntimePlatform platform;
 
     RaycastHit hitt;
 
@@ -112,9 +112,7 @@ public class CarController : MonoBehaviour
         isForwardGear = true;
         apply_gas = false;
         apply_brakes = false;
-        // Later code compares this value against raw RuntimePlatform numbers (0, 7, 8, 11), so it
-        // depends on that enum's numbering.
-        platform = (int)Application.platform;  //checking the platform value
+        platform = Application.platform;  //checking the platform value
         carscript = transform.GetComponent("CarController") as CarController;
         flag = false;
         gas = GameObject.Find("Gas");
@@ -228,7 +226,7 @@ public class CarController : MonoBehaviour
             if (count == 0)   //checking for the touch count zero
             {
                 // With no touches on a phone, both pedals are released.
-                if (platform == 11 || platform == 8) //if platform is iphone or android
+                if (platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer) //if platform is iphone or android
                 {
                     power = 0.0f;
                     brake = 0.0f;
@@ -237,9 +235,9 @@ public class CarController : MonoBehaviour
                 }
             }
             touchDown = false;            
-            // The mouse path is taken when the platform value is 0 or 7; any other value uses
-            // touch input.
-            if (platform == 0 || platform == 7)
+            // The mouse path is taken in the OSX or Windows editor; any other platform uses touch
+            // input.
+            if (platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.WindowsEditor)
             {
                 ray = hcamera.ScreenPointToRay(Input.mousePosition);
 

@@ -65,7 +65,6 @@ namespace UnityEngine
         public static ScreenOrientation orientation;
     }
 
-    /// <summary>The scripts compare the platform with raw numbers, so these keep the engine's values.</summary>
     public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
 
     public static class Application

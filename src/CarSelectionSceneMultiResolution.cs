@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Stretches the bg1 GUITexture over the whole screen, centred on its own position.
 /// </summary>
-public class CarSelectionSceneMultiresolution : MonoBehaviour
+public class CarSelectionSceneMultiResolution : MonoBehaviour
 {
     private GUITexture texture1, texture2;
     // Use this for initialization

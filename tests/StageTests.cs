@@ -404,7 +404,7 @@ public class StageTests : SceneTest
         GameObject background = new GameObject("Background");
         background.tag = "bg1";
         GUITexture texture = background.AddComponent<GUITexture>();
-        background.AddComponent<CarSelectionSceneMultiresolution>();
+        background.AddComponent<CarSelectionSceneMultiResolution>();
         Host.Step(Frame);
         Assert.Equal(new Rect(-400, -240, 800, 480), texture.pixelInset);
     }

@@ -24,7 +24,7 @@ public class CameraSwitch : MonoBehaviour
         // overwritten.
         InsideCamera = CheckWhichCarIsEnabled();
         Ray ray1 = hcamera.ScreenPointToRay(Input.mousePosition);
-        if (Input.GetMouseButtonDown(0) && InsideCamera != null && Physics.Raycast(ray1, out hit) && hit.collider.gameObject == gameObject.transform.gameObject && !GameController.isGameover && !GameController.isPaused)
+        if (Input.GetMouseButtonDown(0) && InsideCamera != null && Physics.Raycast(ray1, out hit) && hit.collider.gameObject == gameObject && !GameController.isGameover && !GameController.isPaused)
         {
             if (!inside)
             {

@@ -144,7 +144,7 @@ public class CarController : MonoBehaviour
         
         // A stored steer of 15 gives 270 / 15 = 18; a stored 0 would give infinity.
         divider = 270f / PlayerPrefs.GetInt("steer",15);
-        isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive") == 1 ? true : false;
+        isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive") == 1;
 
 
         sound_carIdle = (AudioClip)Resources.Load("Sounds/Car Idle", typeof(AudioClip));
@@ -445,7 +445,7 @@ public class CarController : MonoBehaviour
                 brake = rigidbody.mass * 18.5f;
             }
             // The sign of power carries the gear: plus or minus 0.6 times enginePower.
-            power = power * enginePower * 1f;
+            power = power * enginePower;
             GetCollider(0).steerAngle = steer;
             GetCollider(1).steerAngle = steer;
             if (brake > 0.0f)

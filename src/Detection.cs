@@ -173,11 +173,9 @@ public SteamRoller steamRoller;
 
 	IEnumerator HideDirt(){
 		yield return new WaitForSeconds (1);
-		float temp = ExcuvatorSettings.SideHeap.transform.localScale.y;
-		temp+=0.1F;
 		// Every dump adds 0.1 to the side heap's height and 0.0081 to its width and depth, so the
 		// heap grows with each load.
-		ExcuvatorSettings.SideHeap.transform.localScale=new Vector3(ExcuvatorSettings.SideHeap.transform.localScale.x+0.0081F	,temp,ExcuvatorSettings.SideHeap.transform.localScale.z+0.0081F);
+		ExcuvatorSettings.SideHeap.transform.localScale=new Vector3(ExcuvatorSettings.SideHeap.transform.localScale.x+0.0081F	,ExcuvatorSettings.SideHeap.transform.localScale.y+0.1F,ExcuvatorSettings.SideHeap.transform.localScale.z+0.0081F);
 		ExcuvatorSettings.MudParticles.SetActive(false);
 		ExcuvatorSettings.SideHeap.SetActive(true);
 		StartCoroutine("MoveToBackState");
@@ -430,11 +428,9 @@ public SteamRoller steamRoller;
 			this.animation.Play("Unload");
 			}
 			isEnter=true;
-			float temp = ExcuvatorSettings.SideHeap.transform.localScale.y;
 			// Each patch takes 40 off the side heap's Y scale, so the heap empties as the road is
 			// laid.
-			temp+=-40;
-			ExcuvatorSettings.SideHeap.transform.localScale=new Vector3(ExcuvatorSettings.SideHeap.transform.localScale.x	,temp,ExcuvatorSettings.SideHeap.transform.localScale.z);
+			ExcuvatorSettings.SideHeap.transform.localScale=new Vector3(ExcuvatorSettings.SideHeap.transform.localScale.x	,ExcuvatorSettings.SideHeap.transform.localScale.y-40,ExcuvatorSettings.SideHeap.transform.localScale.z);
 			dumper.RoadPatches[BeginerRoadcounter].gameObject.GetComponent<BoxCollider>().enabled=false;
 			BeginerRoadcounter=BeginerRoadcounter+1;
 			targetCounter++;

@@ -45,9 +45,9 @@ public class Shake : MonoBehaviour {
 	void smoothfollow() 
 
 	{
-		transform.GetComponent<AudioSource>().audio.clip = GP;
+		transform.GetComponent<AudioSource>().clip = GP;
 		if ( !transform.GetComponent<AudioSource>().isPlaying) {
-			transform.GetComponent<AudioSource>().audio.Play ();
+			transform.GetComponent<AudioSource>().Play ();
 		}
 
 		ControllerCam.SetActive(true);

@@ -124,22 +124,22 @@ public class CarController : MonoBehaviour
         // scene, or the scale and position lines below throw.
         breakpad.transform.localScale = new Vector3(7.5f, 7.5f, 7.0f);
         gas.transform.localScale = new Vector3(4, 4, 4);
-        Vector3 houtPos = hcamera.WorldToScreenPoint(gas.transform.position);
+        Vector3 screenPos = hcamera.WorldToScreenPoint(gas.transform.position);
         // Only x is changed, keeping the screen depth, so the converted world point stays on the
         // button plane, pinned a fixed offset from the right edge.
-        houtPos.x = Screen.width - Utils.getX(70);
-        Vector3 WorldPos = hcamera.ScreenToWorldPoint(houtPos);
+        screenPos.x = Screen.width - Utils.getX(70);
+        Vector3 WorldPos = hcamera.ScreenToWorldPoint(screenPos);
         gas.transform.position = WorldPos;
 
-        houtPos = hcamera.WorldToScreenPoint(breakpad.transform.position);
-        houtPos.x = Screen.width - Utils.getX(180);
-        WorldPos = hcamera.ScreenToWorldPoint(houtPos);
+        screenPos = hcamera.WorldToScreenPoint(breakpad.transform.position);
+        screenPos.x = Screen.width - Utils.getX(180);
+        WorldPos = hcamera.ScreenToWorldPoint(screenPos);
         breakpad.transform.position = WorldPos;
 
-        houtPos = hcamera.WorldToScreenPoint(GameObject.Find("gear").transform.position);
-        houtPos.x = Screen.width - Utils.getX(80);
+        screenPos = hcamera.WorldToScreenPoint(GameObject.Find("gear").transform.position);
+        screenPos.x = Screen.width - Utils.getX(80);
         
-        WorldPos = hcamera.ScreenToWorldPoint(houtPos);
+        WorldPos = hcamera.ScreenToWorldPoint(screenPos);
         GameObject.Find("gear").transform.position = WorldPos;
         
         // A stored steer of 15 gives 270 / 15 = 18; a stored 0 would give infinity.
@@ -191,9 +191,9 @@ public class CarController : MonoBehaviour
         soundPlay = true;
     }
 
-    public void isGameStarted(bool temp)
+    public void isGameStarted(bool started)
     {
-        isGameStart = temp;
+        isGameStart = started;
     }
     
     public void Default()

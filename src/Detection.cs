@@ -209,22 +209,22 @@ public SteamRoller steamRoller;
 					{
 					ExcuvatorSettings.ExcuvateButton.SetActive(true);
 					this.transform.rigidbody.isKinematic=true;
-					GameObject temp = Truckproperties.NextControlTobeGiven;
+					GameObject nextVehicle = Truckproperties.NextControlTobeGiven;
 					// The next vehicle gets a fresh Rigidbody here, so it should not already have
 					// one; AddComponent returns null if it does, and the mass line would then
 					// throw.
-					Rigidbody temprigidbody = temp.AddComponent<Rigidbody>();
-					temprigidbody.mass=1500;
-					temprigidbody.drag=0.3F;
-					temp.GetComponent<CarController>().enabled=true;
-					GameObject.Find("Main Camera").GetComponent<SmoothFollow>().SetTarget(temp.transform);
-					temp.GetComponent<Detection>().IsdialogeShow=true;
+					Rigidbody nextRigidbody = nextVehicle.AddComponent<Rigidbody>();
+					nextRigidbody.mass=1500;
+					nextRigidbody.drag=0.3F;
+					nextVehicle.GetComponent<CarController>().enabled=true;
+					GameObject.Find("Main Camera").GetComponent<SmoothFollow>().SetTarget(nextVehicle.transform);
+					nextVehicle.GetComponent<Detection>().IsdialogeShow=true;
 					GameObject.Find("Main Camera").GetComponent<SmoothFollow>().distance=8.3F;
 					GameObject.Find("Main Camera").GetComponent<SmoothFollow>().height=5F;
 					Truckproperties.BackTrailer.animation.Play("Up");
 					// Unparents the next vehicle from the trailer it rode in on, so it no longer
 					// moves with the truck once the trailer plays "Up".
-					temp.transform.parent=null;
+					nextVehicle.transform.parent=null;
 				    Truckproperties.TruckArrow.SetActive(false);
 					ExcuvatorSettings.ExcuvatorArrow.SetActive(true);
 					Destroy(this.GetComponent<CarController>());

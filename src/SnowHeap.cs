@@ -3,7 +3,7 @@ using UnityEngine;
 public class SnowHeap : MonoBehaviour {
 	
 	private Vector3 currentPosition;
-	private float temppostion;
+	private float startScaleY;
 	public Transform snoweffects;
 	private bool iScollided;
 	public WheelCollider Wheelcol;
@@ -12,7 +12,7 @@ public class SnowHeap : MonoBehaviour {
 	void Start()
 	{
 		currentPosition = transform.position;
-		temppostion = transform.localScale.y;
+		startScaleY = transform.localScale.y;
 		t = 0f;
 	}
 
@@ -22,7 +22,7 @@ public class SnowHeap : MonoBehaviour {
 		// back.
 		if ((transform.position - currentPosition).magnitude > 0.01f) {
 			if(transform.lossyScale.y < 80.0498f){
-				transform.localScale =  new Vector3(transform.localScale.x,temppostion,transform.localScale.z);
+				transform.localScale =  new Vector3(transform.localScale.x,startScaleY,transform.localScale.z);
 				iScollided = true;
 			}
 		}

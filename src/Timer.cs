@@ -32,8 +32,8 @@ public class Timer : MonoBehaviour {
 		if (!isPaused && !GameController.isGameover) {
 			// timePerLevel is indexed from scene 2, so scene 2 reads entry 0, and remaining time
 			// is that limit minus whole elapsed seconds.
-			int rmtime = GameController.timePerLevel[Application.loadedLevel - 2] - (int)seconds;
-			TM.text = rmtime.ToString();
+			int remainingTime = GameController.timePerLevel[Application.loadedLevel - 2] - (int)seconds;
+			TM.text = remainingTime.ToString();
 			PlayerPrefs.SetInt("time",(int)seconds);
 		}
 
